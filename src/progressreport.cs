@@ -20,8 +20,8 @@ public class ProgressReport
 		/// directory, and the drawings folder is built by concatenating this prefix with the next
 		/// one.
 		/// </summary>
-		private volatile string PROGRESS_DIR = @"progress\";
-		private volatile string DRAWING_SAVE_DIR = @"drawings\";
+		private volatile string PROGRESS_DIR = @"progress/";
+		private volatile string DRAWING_SAVE_DIR = @"drawings/";
 
 		private static volatile ProgressReport _instance;
 		private Hashtable _progressHashtable;
@@ -204,6 +204,7 @@ Console.WriteLine(e);
 		{
 			try
 			{
+				Directory.CreateDirectory(PROGRESS_DIR);
 				FileStream f = File.Create(PROGRESS_DIR+"student.dat");
 				BinaryWriter br = new BinaryWriter(f);
 				

@@ -141,12 +141,12 @@ namespace WallabyWay.Games
 		/// </summary>
 		public override void LoadTextures()
 		{
-			AddTexture("skyclouds",			 "sprites\\skyclouds.bmp", 702, 284);
-			AddTexture("blueballoon",			 "sprites\\blueballoon.bmp", 54, 150);
-			AddTexture("redballoon",			 "sprites\\redballoon.bmp", 54, 150);
-			AddTexture("blueballoonexplode", "sprites\\blueballoonexplode.bmp", 54, 150);
-			AddTexture("redballoonexplode",  "sprites\\redballoonexplode.bmp", 54, 150);
-			AddTexture("boomerang",				"sprites\\boomerang100x100.bmp", 500, 100 );
+			AddTexture("skyclouds",			 "sprites/skyclouds.bmp", 702, 284);
+			AddTexture("blueballoon",			 "sprites/blueballoon.bmp", 54, 150);
+			AddTexture("redballoon",			 "sprites/redballoon.bmp", 54, 150);
+			AddTexture("blueballoonexplode", "sprites/blueballoonexplode.bmp", 54, 150);
+			AddTexture("redballoonexplode",  "sprites/redballoonexplode.bmp", 54, 150);
+			AddTexture("boomerang",				"sprites/boomerang100x100.bmp", 500, 100 );
 		}
 
 		/// <summary>
@@ -170,7 +170,7 @@ namespace WallabyWay.Games
 		}
 
 		/// <summary> Set up your HUD for game.   Use MainForm as the interface </summary>
-		public override void LoadHUD(WallabyWay.Common.MainForm hud)
+		public override void LoadHUD(MainForm hud)
 		{
 			int id = 1;
 

@@ -27,8 +27,8 @@ namespace WallabyWay.Games
 		/// </summary>
 		public override void LoadTextures()
 		{
-			AddTexture("joeyjumpfield", "sprites\\joeyjumpfield.bmp", 636, 122);
-			AddTexture("kanga128",			 "sprites\\kanga128.bmp", 128, 128);
+			AddTexture("joeyjumpfield", "sprites/joeyjumpfield.bmp", 636, 122);
+			AddTexture("kanga128",			 "sprites/kanga128.bmp", 128, 128);
 		}
 		/// <summary>
 		/// Load all sprites for the game. All sprites used in game mode unless loaded dynamically.
@@ -125,7 +125,7 @@ namespace WallabyWay.Games
 		}
 
 		/// <summary> Set up your HUD for game.   Use MainForm as the interface </summary>
-		public override void LoadHUD(WallabyWay.Common.MainForm hud)
+		public override void LoadHUD(MainForm hud)
 		{
 			int id = 1;
 
@@ -299,7 +299,7 @@ namespace WallabyWay.Games
 		{
 			// The word list is built once per new game; ResetGame and NextWord rely on it being
 			// set.
-			wordList = new WordList("resources\\stopwords5.txt");
+			wordList = new WordList("resources/stopwords5.txt");
 		}
 
 		/// <summary>

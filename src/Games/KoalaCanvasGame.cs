@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using WallabyWay.Common;
 using WallabyWay.Common.Widgets;
-using Microsoft.DirectX;
-using Microsoft.DirectX.Direct3D;
 using SpeechLib;
 
 namespace WallabyWay.Games

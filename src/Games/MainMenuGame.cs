@@ -34,7 +34,7 @@ namespace WallabyWay.Games
         {
             // The texture is registered under "wwlogo", which LoadSprites looks up by that name;
             // 387 x 373 is the bitmap size.
-            AddTexture("wwlogo", @"sprites\wallabywaylogo.bmp", 387, 373);
+            AddTexture("wwlogo", @"sprites/wallabywaylogo.bmp", 387, 373);
         }
 
         public override void LoadSprites() {  

@@ -71,14 +71,14 @@ namespace WallabyWay.Games
         private int _recordTime = 32767;
         
 
-        private string[] _shapes1 = 
+        internal static string[] _shapes1 = 
         {        
             "triangle",
             "rectangle",
             "square",
             "circle",
         };
-        private string [] _shapes2 =
+        internal static string [] _shapes2 =
         {
             "triangle",
             "rectangle",
@@ -87,7 +87,7 @@ namespace WallabyWay.Games
             "sphere",
             "cube",
         };
-        private string[] _shapes3 =
+        internal static string[] _shapes3 =
         {
             "triangle",
             "rectangle",
@@ -124,9 +124,9 @@ namespace WallabyWay.Games
 
         public override void LoadTextures()
         {
-            AddTexture("kanga128", "sprites\\kanga128.bmp", 128, 128);
-            AddTexture("cart128", "sprites\\cart128.bmp", 159, 128);
-            AddTexture("cartfull128", "sprites\\cartfull128.bmp", 159, 128);
+            AddTexture("kanga128", "sprites/kanga128.bmp", 128, 128);
+            AddTexture("cart128", "sprites/cart128.bmp", 159, 128);
+            AddTexture("cartfull128", "sprites/cartfull128.bmp", 159, 128);
         }
 
         public override void LoadSprites()
@@ -369,7 +369,7 @@ namespace WallabyWay.Games
             // N 1 to 5.
             int rndPick = rnd.Next( 5 ) + 1;            
             PictureBox pictureBox = new PictureBox();
-            pictureBox.Image = Image.FromFile("sprites\\shapes\\" + shape + "-" + rndPick + ".bmp");
+            pictureBox.Image = Image.FromFile("sprites/shapes/" + shape + "-" + rndPick + ".bmp");
             pictureBox.Width = 50;
             pictureBox.Height = 50;
             pictureBox.Top = y;

@@ -171,7 +171,7 @@ namespace WallabyWay.Games
         {            
             // Each line of the file is "word,voice"; lines that do not split into two fields are
             // skipped by WordList.
-            wordList = new WordList( "resources\\stopwords5.txt" );
+            wordList = new WordList( "resources/stopwords5.txt" );
         }
 
         public override void StartGame()

@@ -72,17 +72,17 @@ namespace WallabyWay.Games
 
 		public override void LoadTextures()
 		{
-			AddTexture("kanga64", @"sprites\kanga64.bmp", 64,64);
-			AddTexture("kanga48", @"sprites\kanga48.bmp", 48,48);
-			AddTexture("kanga48red", @"sprites\kanga48red.bmp", 48,48);
-			AddTexture("kanga48blue", @"sprites\kanga48blue.bmp", 48,48);
-			AddTexture("kanga48yellow", @"sprites\kanga48yellow.bmp", 48,48);
-			AddTexture("sightwordsprinttrack", @"sprites\sightwordsprinttrack.jpg", 746,227);
+			AddTexture("kanga64", @"sprites/kanga64.bmp", 64,64);
+			AddTexture("kanga48", @"sprites/kanga48.bmp", 48,48);
+			AddTexture("kanga48red", @"sprites/kanga48red.bmp", 48,48);
+			AddTexture("kanga48blue", @"sprites/kanga48blue.bmp", 48,48);
+			AddTexture("kanga48yellow", @"sprites/kanga48yellow.bmp", 48,48);
+			AddTexture("sightwordsprinttrack", @"sprites/sightwordsprinttrack.jpg", 746,227);
 
-			AddTexture("trophyww", @"sprites\trophyww.bmp", 195,190);
-			AddTexture("trophywwgold", @"sprites\trophywwgold.bmp", 195,190);
-			AddTexture("trophywwsilver", @"sprites\trophywwsilver.bmp", 195,190);
-			AddTexture("trophywwbronze", @"sprites\trophywwbronze.bmp", 195,190);
+			AddTexture("trophyww", @"sprites/trophyww.bmp", 195,190);
+			AddTexture("trophywwgold", @"sprites/trophywwgold.bmp", 195,190);
+			AddTexture("trophywwsilver", @"sprites/trophywwsilver.bmp", 195,190);
+			AddTexture("trophywwbronze", @"sprites/trophywwbronze.bmp", 195,190);
 		}
 
 
@@ -404,7 +404,7 @@ namespace WallabyWay.Games
 
 		override public void InitializeGame()
 		{
-			wordList = new WordList("resources\\stopwords5.txt");
+			wordList = new WordList("resources/stopwords5.txt");
 			_correct = 0;
 			_wrong = 0;
 			_kanga1X = 60;

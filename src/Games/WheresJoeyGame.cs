@@ -75,11 +75,11 @@ namespace WallabyWay.Games
 		}
 
 		public override void LoadTextures() {
-			AddTexture("kanga128", "sprites\\kanga128.bmp", 128, 128);
-			AddTexture("graycup128", "sprites\\cup128.bmp", 128, 128);
+			AddTexture("kanga128", "sprites/kanga128.bmp", 128, 128);
+			AddTexture("graycup128", "sprites/cup128.bmp", 128, 128);
 
 			foreach(String shape in Shapes) {
-				AddTexture("cup128-" + shape, "sprites\\cup128-" + shape + ".bmp", 128, 128);
+				AddTexture("cup128-" + shape, "sprites/cup128-" + shape + ".bmp", 128, 128);
 			}
 		}
 
