@@ -14,6 +14,17 @@ using Xunit;
 namespace WallabyWay.Tests
 {
     /// <summary>
+    /// Every test starts the program first, before anything reads the progress report.
+    /// </summary>
+    public abstract class AppTest
+    {
+        protected AppTest()
+        {
+            App.Run(() => { });
+        }
+    }
+
+    /// <summary>
     /// The program as Program.Main starts it, on a UI thread of its own, in the test output folder
     /// with no saved progress; what the speech stand-in says is read from standard output.
     /// </summary>
@@ -63,15 +74,15 @@ namespace WallabyWay.Tests
             get { return Run(() => GameEngine.GetInstance().GetCurrentGame()); }
         }
 
-        /// <summary> Starts a game as its menu button does, and forgets what was said before. </summary>
+        /// <summary> Starts a game as its menu button does; what was said before is forgotten. </summary>
         public static Game Open(string key)
         {
+            Heard();
             Run(() =>
             {
                 GameEngine.GetInstance().SetReturnGame("MAINMENU");
                 GameEngine.GetInstance().SetCurrentGame(key);
             });
-            Heard();
             return Game;
         }
 
@@ -122,10 +133,18 @@ namespace WallabyWay.Tests
             return Run(() => obj.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(obj));
         }
 
-        /// <summary> A new report, read from progress/student.dat. </summary>
+        /// <summary>
+        /// A new report, read from progress/student.dat; what its reading logs is not heard.
+        /// </summary>
         public static ProgressReport Saved()
         {
-            return new ProgressReport();
+            return Run(() =>
+            {
+                int length = _heard.GetStringBuilder().Length;
+                ProgressReport saved = new ProgressReport();
+                _heard.GetStringBuilder().Length = length;
+                return saved;
+            });
         }
     }
 }

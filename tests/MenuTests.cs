@@ -6,7 +6,7 @@ using Xunit;
 
 namespace WallabyWay.Tests
 {
-    public class MenuTests
+    public class MenuTests : AppTest
     {
         static readonly string[] GameButtons = { "Sight Word Review", "Joey Jump", "Sight Word Sprint", "Shape Review", "Where's Joey?",
             "Outback Shape Sort", "Number Review", "Judging Joey Jump", "Boomerang Barrage", "Koala Canvas" };
