@@ -46,5 +46,41 @@ namespace WallabyWay.Tests
             Assert.Equal(1, greater ? saved.GreaterThanWrong - before.GreaterThanWrong : saved.LessThanWrong - before.LessThanWrong);
             Assert.Equal(new[] { "1", "1" }, new[] { App.Button("How to Play").Parent.Controls.OfType<ButtonLarge>().ElementAt(2).Label, App.Button("How to Play").Parent.Controls.OfType<ButtonLarge>().ElementAt(3).Label });
         }
+
+        [Fact]
+        public void BoomerangBarrageScoresTheCountsAndTheSum()
+        {
+            ProgressReport.GetInstance().AdditionMax = 3;
+            Game game = App.Open("BOOMERANGBARRAGE");
+            App.Click("Start");
+            int red = (int)App.Field(game, "_numRed"), blue = (int)App.Field(game, "_numBlue");
+            IDictionary sprites = (IDictionary)App.Field(game, "_sprites");
+            Assert.Equal(red, App.Run(() => sprites.Keys.Cast<string>().Count(k => k.StartsWith("3red"))));
+            Assert.Equal(blue, App.Run(() => sprites.Keys.Cast<string>().Count(k => k.StartsWith("4blue"))));
+            System.Windows.Forms.TextBox redBox = (System.Windows.Forms.TextBox)App.Field(game, "redKangaCount");
+            System.Windows.Forms.TextBox blueBox = (System.Windows.Forms.TextBox)App.Field(game, "blueKangaCount");
+            System.Windows.Forms.TextBox sumBox = (System.Windows.Forms.TextBox)App.Field(game, "sumCount");
+            ButtonLarge rightButton = (ButtonLarge)App.Field(game, "rightButton");
+            ButtonLarge wrongButton = (ButtonLarge)App.Field(game, "wrongButton");
+
+            App.Run(() => { redBox.Text = "x"; });
+            App.Click("Throw");
+            Assert.Equal(new[] { "You did not type a number in the red block. Retype in the number of red balloons." }, App.Heard());
+            Assert.Equal("", redBox.Text);
+
+            App.Run(() => { redBox.Text = "" + red; blueBox.Text = "" + blue; sumBox.Text = "" + (red + blue + 1); });
+            App.Click("Throw");
+            Assert.Equal(new[] { "The total number of balloons is not correct. Check your math." }, App.Heard());
+            Assert.Equal("1", wrongButton.Label);
+
+            App.Run(() => { sumBox.Text = "" + (red + blue); });
+            App.Click("Throw");
+            Assert.Equal(new[] { "Great job! You're right! " + red + " plus " + blue + " is equal to " + (red + blue) }, App.Heard());
+            Assert.True((bool)App.Field(game, "_inThrow"));
+            App.FramesUntil(() => !(bool)App.Field(game, "_inThrow"));
+            Assert.Equal(new[] { "Get ready for the next round." }, App.Heard());
+            Assert.Equal("1", rightButton.Label);
+            Assert.Equal("", sumBox.Text);
+        }
     }
 }

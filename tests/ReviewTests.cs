@@ -117,5 +117,49 @@ namespace WallabyWay.Tests
             Assert.Equal(11, App.Run(() => App.Form.Controls.OfType<PictureBox>().Count()));
             ProgressReport.GetInstance().ShapeLevel = 1;
         }
+
+        [Fact]
+        public void SightWordReviewSpeaksTheVoiceFormAndCountsAQuiz()
+        {
+            ProgressReport progress = ProgressReport.GetInstance();
+            progress.NumSightwords = 10;
+            progress.NumPerfectSightwordQuiz = 0;
+            progress.SightwordsCorrect.Clear();
+            progress.SightwordsWrong.Clear();
+            Game game = App.Open("SIGHTWORDREVIEW");
+
+            App.Click("the");
+            Assert.Equal(new[] { "thuh" }, App.Heard());
+
+            string asked = null;
+            Quiz(game, a => App.Button(a), a => App.Button((asked = a) == "the" ? "to" : "the"));
+            string[] heard = App.Heard();
+            Assert.Equal("Try Again.", heard[1]);
+            Assert.Equal("You only got 1 number wrong. Try better next time.", heard.Last());
+            ProgressReport saved = App.Saved();
+            Assert.Equal(10, saved.SightwordsCorrect.Values.Cast<int>().Sum());
+            Assert.Equal(1, (int)saved.SightwordsWrong[asked]);
+            Assert.Equal(0, saved.NumPerfectSightwordQuiz);
+        }
+
+        [Fact]
+        public void SightWordReviewPerfectQuizzesAddTenWordsUpTo50()
+        {
+            ProgressReport progress = ProgressReport.GetInstance();
+            progress.NumSightwords = 10;
+            progress.NumPerfectSightwordQuiz = 2;
+            Game game = App.Open("SIGHTWORDREVIEW");
+            Quiz(game, a => App.Button(a), null);
+            Assert.Equal(20, App.Saved().NumSightwords);
+            Assert.Equal(0, App.Saved().NumPerfectSightwordQuiz);
+
+            progress.NumSightwords = 50;
+            progress.NumPerfectSightwordQuiz = 10;
+            game = App.Open("SIGHTWORDREVIEW");
+            Assert.Equal(50 + 4, App.Run(() => App.Form.Controls.OfType<Common.ButtonLarge>().Count()));
+            Quiz(game, a => App.Button(a), null);
+            Assert.Equal(50, App.Saved().NumSightwords);
+            progress.NumSightwords = 10;
+        }
     }
 }
