@@ -81,5 +81,25 @@ namespace WallabyWay.Tests
             Assert.Contains("You Win! First place! Great Job!", App.Heard());
             Assert.Equal(new System.Drawing.Point(50, 50), Sprite(game, "3trophywwgold").GetPosition());
         }
+
+        [Fact]
+        public void SightWordSprintLostRaceIsNotOverAgainOnReturn()
+        {
+            Game game = App.Open("SIGHTWORDSPRINT");
+            App.Click("Start Race");
+            App.Run(() =>
+            {
+                foreach (string rival in new[] { "2kangaRed", "2kangaBlue", "2kangaYellow" })
+                    Sprite(game, rival).SetPosition(740, 140);
+            });
+            App.FramesUntil(() => (bool)App.Field(game, "_endMode"), 5);
+            Assert.Contains("You finished! Try to win a trophy next time!", App.Heard());
+
+            App.Open("SIGHTWORDSPRINT");
+            int frames = 0;
+            App.FramesUntil(() => ++frames == 10);
+            Assert.False((bool)App.Field(game, "_endMode"));
+            Assert.Empty(App.Heard());
+        }
     }
 }

@@ -408,6 +408,9 @@ namespace WallabyWay.Games
 			_correct = 0;
 			_wrong = 0;
 			_kanga1X = 60;
+			_redMoving = true;
+			_blueMoving = true;
+			_yellowMoving = true;
 		}
 
 		override public void StartGame()
