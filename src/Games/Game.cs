@@ -12,7 +12,6 @@ namespace WallabyWay.Games
     public abstract class Game
     {
         protected GameEngine _engine;
-        protected MainForm _device;
 
         // Sprites by name, kept in ordinal order of their names: the leading digit is the layer.
         protected SortedList _sprites = new SortedList(System.StringComparer.Ordinal);
@@ -20,7 +19,6 @@ namespace WallabyWay.Games
         public Game(GameEngine engine, MainForm device)
         {
             _engine = engine;
-            _device = device;
         }
 
         public abstract string GetGameKey();
