@@ -44,7 +44,7 @@ namespace WallabyWay.Tests
             ProgressReport saved = App.Saved();
             Assert.Equal(1, greater ? saved.GreaterThanCorrect - before.GreaterThanCorrect : saved.LessThanCorrect - before.LessThanCorrect);
             Assert.Equal(1, greater ? saved.GreaterThanWrong - before.GreaterThanWrong : saved.LessThanWrong - before.LessThanWrong);
-            Assert.Equal(new[] { "1", "1" }, new[] { App.Button("How to Play").Parent.Controls.OfType<ButtonLarge>().ElementAt(2).Label, App.Button("How to Play").Parent.Controls.OfType<ButtonLarge>().ElementAt(3).Label });
+            Assert.Equal(new[] { "1", "1" }, new[] { ((ButtonLarge)App.Field(game, "rightButton")).Label, ((ButtonLarge)App.Field(game, "wrongButton")).Label });
         }
 
         [Fact]

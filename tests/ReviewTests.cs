@@ -48,7 +48,7 @@ namespace WallabyWay.Tests
             Assert.Equal("Try Again.", heard[1]);
             Assert.Equal(heard[0], heard[2]);
             Assert.Equal(new[] { "Congratulations.  The Quiz is complete.", "You only got 1 number wrong. Try better next time." }, heard.Skip(heard.Length - 2));
-            Assert.Equal("1", App.Button("Quiz Me").Parent.Controls.OfType<Common.ButtonLarge>().Last().Label);
+            Assert.Equal("1", ((Common.ButtonLarge)App.Field(game, "wrongButton")).Label);
             Assert.Equal(0, App.Saved().NumPerfectNumberQuiz);
         }
 
