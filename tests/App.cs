@@ -100,10 +100,21 @@ namespace WallabyWay.Tests
             return Run(() => Form.Controls.OfType<ButtonLarge>().First(b => b.Label == label));
         }
 
+        /// <summary> Raises a control's event as Windows Forms does, through its On... method. </summary>
+        public static void Raise(Control control, string method, EventArgs e)
+        {
+            Run(() => typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(control, new object[] { e }));
+        }
+
         public static void Click(Control control)
         {
-            Run(() => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(control, new object[] { EventArgs.Empty }));
+            Raise(control, "OnClick", EventArgs.Empty);
+        }
+
+        public static MOBSprite Sprite(Game game, string name)
+        {
+            return (MOBSprite)((System.Collections.IDictionary)Field(game, "_sprites"))[name];
         }
 
         public static void Click(string label)

@@ -8,11 +8,6 @@ namespace WallabyWay.Tests
 {
     public class MathTests : AppTest
     {
-        static MOBSprite Sprite(Game game, string name)
-        {
-            return (MOBSprite)((IDictionary)App.Field(game, "_sprites"))[name];
-        }
-
         [Fact]
         public void JudgingJoeyJumpCountsAnswersAndJumpsOnARightOne()
         {
@@ -34,7 +29,7 @@ namespace WallabyWay.Tests
             App.Click(right);
             Assert.StartsWith("You are correct! " + right.Label + " is " + (greater ? "greater" : "less") + " than " + wrong.Label, App.Heard().Single());
 
-            MOBSprite joey = Sprite(game, "2kanga1");
+            MOBSprite joey = App.Sprite(game, "2kanga1");
             float highest = joey.Y;
             App.FramesUntil(() => { highest = System.Math.Min(highest, joey.Y); return joey.X > 500; });
             Assert.True(highest < 150);

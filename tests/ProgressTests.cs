@@ -43,12 +43,8 @@ namespace WallabyWay.Tests
             App.Open("KOALACANVAS");
             App.Click(App.Run(() => App.Form.Controls.OfType<Panel>().Single(p => p.BackColor == Color.Blue)));
             Control canvas = App.Run(() => App.Form.Controls.OfType<Common.Widgets.PaintCanvas>().Single());
-            App.Run(() =>
-            {
-                typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(canvas, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0) });
-                App.Form.Controls.OfType<TextBox>().Single().Text = "  My blue dot ";
-            });
+            App.Raise(canvas, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0));
+            App.Run(() => { App.Form.Controls.OfType<TextBox>().Single().Text = "  My blue dot "; });
             App.Click("Save");
             Assert.Equal(new[] { "Your picture was saved." }, App.Heard());
 

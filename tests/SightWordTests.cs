@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Linq;
 using System.Windows.Forms;
 using WallabyWay.Common;
@@ -9,19 +8,10 @@ namespace WallabyWay.Tests
 {
     public class SightWordTests : AppTest
     {
-        public static MOBSprite Sprite(Game game, string name)
-        {
-            return (MOBSprite)((IDictionary)App.Field(game, "_sprites"))[name];
-        }
-
         static void Type(TextBox box, string text)
         {
-            App.Run(() =>
-            {
-                box.Text = text;
-                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
-            });
+            App.Run(() => { box.Text = text; });
+            App.Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
         }
 
         [Fact]
@@ -40,7 +30,7 @@ namespace WallabyWay.Tests
 
             Type(editBox, word);
             Assert.Equal(new[] { "You typed " + word, "You are correct!" }, App.Heard());
-            MOBSprite joey = Sprite(game, "2kanga1");
+            MOBSprite joey = App.Sprite(game, "2kanga1");
             float highest = joey.Y;
             App.FramesUntil(() => { highest = System.Math.Min(highest, joey.Y); return !(bool)App.Field(game, "_inJump"); });
             Assert.True(highest < 230 - 50);
@@ -56,7 +46,7 @@ namespace WallabyWay.Tests
         {
             Game game = App.Open("SIGHTWORDSPRINT");
             App.Click("Start Race");
-            MOBSprite joey = Sprite(game, "2kanga1");
+            MOBSprite joey = App.Sprite(game, "2kanga1");
             Assert.Equal(60f, joey.X);
             ProgressReport progress = ProgressReport.GetInstance();
             int correctBefore = progress.SightwordsCorrect.Values.Cast<int>().Sum();
@@ -79,7 +69,7 @@ namespace WallabyWay.Tests
 
             App.FramesUntil(() => (bool)App.Field(game, "_endMode"), 5);
             Assert.Contains("You Win! First place! Great Job!", App.Heard());
-            Assert.Equal(new System.Drawing.Point(50, 50), Sprite(game, "3trophywwgold").GetPosition());
+            Assert.Equal(new System.Drawing.Point(50, 50), App.Sprite(game, "3trophywwgold").GetPosition());
         }
 
         [Fact]
@@ -90,7 +80,7 @@ namespace WallabyWay.Tests
             App.Run(() =>
             {
                 foreach (string rival in new[] { "2kangaRed", "2kangaBlue", "2kangaYellow" })
-                    Sprite(game, rival).SetPosition(740, 140);
+                    App.Sprite(game, rival).SetPosition(740, 140);
             });
             App.FramesUntil(() => (bool)App.Field(game, "_endMode"), 5);
             Assert.Contains("You finished! Try to win a trophy next time!", App.Heard());
