@@ -46,6 +46,12 @@ namespace WallabyWay.Tests
             Assert.Equal(1, saved.ShapesCorrectOnLevel);
 
             App.FramesUntil(() => (int)App.Field(game, "_cup1Y") == 180);
+            // Circle is on none of the level 1 cups: no cup rises and nothing is judged.
+            App.Click("Circle");
+            int frames = 0;
+            App.FramesUntil(() => ++frames == 100);
+            Assert.Equal(new[] { 180, 180, 180 }, new[] { "_cup1Y", "_cup2Y", "_cup3Y" }.Select(cup => (int)App.Field(game, cup)));
+            Assert.Empty(App.Heard());
             winning = (string)App.Field(game, "_winningShape");
             string wrong = new[] { (string)App.Field(game, "_shape1"), (string)App.Field(game, "_shape2") }.First(s => s != winning);
             Assert.Equal(new[] { "Sorry, you picked the " + wrong + ". Joey is hiding under the " + winning }, Answer(game, wrong));
@@ -61,6 +67,8 @@ namespace WallabyWay.Tests
             Answer(game, (string)App.Field(game, "_winningShape"));
             Assert.Equal(2, App.Saved().ShapeLevel);
             Assert.Equal(0, App.Saved().ShapesCorrectOnLevel);
+            // The next round is already played at the new level.
+            Assert.True(App.Run(() => App.Button("Sphere").Visible));
 
             game = DropCups(2, 9);
             Assert.True(App.Run(() => App.Button("Sphere").Visible && !App.Button("Pentagon").Visible));

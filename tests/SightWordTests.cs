@@ -39,12 +39,25 @@ namespace WallabyWay.Tests
             Assert.Matches("^((Awesome|Great|Good|Nice) Jump|Good Try)!$", heard[0]);
             Assert.Matches("^You jumped [0-9]+ feet. $", heard[1]);
             Assert.Equal(new WordList("resources/stopwords5.txt").GetVoiceWord(wordLabel.Text), heard.Last());
+
+            // A word typed in all of its allowed time still makes a jump of no less than 0 feet.
+            App.Raise(editBox, "OnKeyDown", new KeyEventArgs(Keys.A));
+            App.Run(() => game.GetType().GetField("_wordStartTime", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(game, System.DateTime.Now.AddMinutes(-5)));
+            Type(editBox, wordLabel.Text);
+            App.Heard();
+            App.FramesUntil(() => !(bool)App.Field(game, "_inJump"));
+            Assert.Equal(new[] { "Good Try!", "You jumped 0 feet. " }, App.Heard().Take(2));
         }
 
         [Fact]
         public void SightWordSprintRaceMovesJoeyAndEndsWithATrophy()
         {
             Game game = App.Open("SIGHTWORDSPRINT");
+            // The answer keys do nothing before the race starts.
+            App.Raise(App.Form, "OnKeyDown", new KeyEventArgs(Keys.A));
+            App.Raise(App.Form, "OnKeyDown", new KeyEventArgs(Keys.L));
+            Assert.Equal(new[] { 0, 0 }, new[] { (int)App.Field(game, "_correct"), (int)App.Field(game, "_wrong") });
             App.Click("Start Race");
             MOBSprite joey = App.Sprite(game, "2kanga1");
             Assert.Equal(60f, joey.X);

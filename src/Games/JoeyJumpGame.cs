@@ -120,7 +120,7 @@ namespace WallabyWay.Games
 			SpeechUtil.GetInstance().SayPurge("You jumped " + _jumpLength + " feet. ");
 			SpeechUtil.GetInstance().SayPurge("Get ready for the next word.  Your next word is ");
 			// Resetting here puts the kangaroo back and speaks the next word straight after the
-			// praise queued above.
+			// praise said above.
 			ResetGame();
 		}
 
@@ -219,6 +219,10 @@ namespace WallabyWay.Games
 
 		private void WordEntered()
 		{
+			// The word that started a jump is not entered again while Joey is in the air.
+			if( _inJump )
+				return;
+
 			string guessedWord = editBox.Text.Trim();
 
 			SpeechUtil.GetInstance().Say("You typed " + guessedWord );
@@ -237,8 +241,10 @@ namespace WallabyWay.Games
 				
 				// Speed scales the jump: the allowed time is 10 seconds per letter. For a 3-letter
 				// word the goal is 350; typed in 6 of its 30 seconds that gives 350 * 24 / 30 - 45
-				// = 235. Hitting the time cap gives 0 - 45 = -45.
+				// = 235. Near the time cap the result would fall below 0, so it stops at 0.
 				_jumpLength = (int)(goalLength * (((_word.Length * 10) - seconds) / ( _word.Length * 10 ))) - 45;
+				if( _jumpLength < 0 )
+					_jumpLength = 0;
 
 				// The landing X uses the pixel length before it is rescaled below, so the arc
 				// spans 80 + length pixels.

@@ -208,6 +208,7 @@ namespace WallabyWay.Games
         {
             ProgressReportForm frmProgressReport = new ProgressReportForm();
             frmProgressReport.ShowDialog(_engine.GetMainWindow());
+            frmProgressReport.Dispose();
         }
 
         private void prbutton_Click(object sender, EventArgs e)

@@ -40,6 +40,7 @@ namespace WallabyWay.Games
 		private int _wpm = 0;
 
 		private bool _endMode = false;
+		private bool _playMode = false;
 
 		/// <summary>
 		/// Finish line in screen x. The player starts at 60, so 34 correct answers are needed,
@@ -115,11 +116,14 @@ namespace WallabyWay.Games
 			switch (e.KeyCode)
 			{
 				case Keys.A:
-					word1Button_Click(this, EventArgs.Empty);
+					// The answer keys count only during a race.
+					if (_playMode)
+						word1Button_Click(this, EventArgs.Empty);
 					break;
 
 				case Keys.L:
-					word2Button_Click(this, EventArgs.Empty);
+					if (_playMode)
+						word2Button_Click(this, EventArgs.Empty);
 					break;
 
 				case Keys.Space:
@@ -144,10 +148,13 @@ namespace WallabyWay.Games
 
 		private void CheckForEnd()
 		{
-			// GameOver does not return here, so rival finishes are still checked in the same
-			// frame; if the rivals are also all done, GameOver runs a second time.
+			// Once the player is past the line, GameOver has run and the rivals are not checked in
+			// the same frame, so it cannot run a second time.
 			if (_kanga1X > END_X_POSITION)
+			{
 				GameOver();
+				return;
+			}
 			
 			Point pRed = ((MOBSprite)_sprites["2kangaRed"]).GetPosition();
 			Point pBlue = ((MOBSprite)_sprites["2kangaBlue"]).GetPosition();
@@ -436,6 +443,7 @@ namespace WallabyWay.Games
 			((MOBSprite)_sprites["3trophywwbronze"]).SetPosition(-1000,-1000);
 
 			_endMode = false;
+			_playMode = false;
 		}
 
 
@@ -457,7 +465,7 @@ namespace WallabyWay.Games
 			((MOBSprite)_sprites["2kangaBlue"]).SetPosition(60, 190);
 			((MOBSprite)_sprites["2kangaBlue"]).SetColor(Color.Blue);
 			((MOBSprite)_sprites["2kangaYellow"]).SetPosition(60, 240);
-			((MOBSprite)_sprites["2kangaYellow"]).SetColor(Color.Green);
+			((MOBSprite)_sprites["2kangaYellow"]).SetColor(Color.Yellow);
 			
 			word1Button.SetLocation(125, 400);
 			word2Button.SetLocation(425, 400);
@@ -479,6 +487,7 @@ namespace WallabyWay.Games
 			((MOBSprite)_sprites["2kangaBlue"]).SetSpeed(0.15F);
 			((MOBSprite)_sprites["2kangaYellow"]).SetSpeed(0.1F);
 			_endMode = false;
+			_playMode = true;
 		}
 
 
@@ -501,6 +510,7 @@ namespace WallabyWay.Games
 			((MOBSprite)_sprites["2kangaYellow"]).SetSpeed(0F);
 			doneButton.SetLocation(575, 520);
 			_endMode = true;
+			_playMode = false;
 		}
 
 

@@ -180,16 +180,16 @@ namespace WallabyWay.Games
 
 		/// <summary>
 		/// Precondition: _level must be at least 1. Only the first levelValue entries of Shapes can
-		/// be drawn, so level 1 uses triangle, rectangle and square, level 2 adds sphere and cube,
-		/// level 3 adds pentagon, hexagon and cylinder. Level 0 or lower leaves levelValue at 0,
-		/// and the distinct-pick loops below never end.
+		/// be drawn, so level 1 uses triangle, rectangle and square, level 2 adds circle and sphere,
+		/// level 3 adds cube, pentagon and hexagon, and level 4 the other three. Level 0 or lower
+		/// leaves levelValue at 0, and the distinct-pick loops below never end.
 		/// </summary>
 		private void PickShapes() {
 			int levelValue = 0;
 			if(_level == 1)						levelValue = 3;
 			else if(_level == 2)				levelValue = 5;
 			else if(_level == 3)				levelValue = 8;
-			else if(_level >= 4)				levelValue = 10;
+			else if(_level >= 4)				levelValue = 11;
 
 			_shape1 = Shapes[rnd.Next(levelValue)];
 			// Redraw until the shape differs from the first one, so the three cups always carry
@@ -375,19 +375,21 @@ namespace WallabyWay.Games
 		}
 
 		/// <summary>
-		/// A shape not on any cup still sets _raisingCup but leaves _raiseCup unchanged. With
-		/// _raiseCup at -1, no cup moves.
+		/// A shape not on any cup sets neither _raiseCup nor _raisingCup, so no cup moves and
+		/// nothing is judged.
 		/// </summary>
 		private void RevealCup(String shape) {
-			_raisingCup = true;
-
 			if(shape.Equals(_shape1)) {
 				_raiseCup = 1;
 			} else if(shape.Equals(_shape2)) {
 				_raiseCup = 2;
 			} else if(shape.Equals(_shape3)) {
 				_raiseCup = 3;
+			} else {
+				return;
 			}
+
+			_raisingCup = true;
 		}
 
 		private void startButton_Click(object sender, EventArgs e) {
@@ -443,6 +445,7 @@ namespace WallabyWay.Games
 					// passed level
 					ProgressReport.GetInstance().ShapeLevel += 1;
 					ProgressReport.GetInstance().ShapesCorrectOnLevel = 0;
+					_level = ProgressReport.GetInstance().ShapeLevel;
 				}
 				// Statistics are keyed by the shape Joey was under, not by the shape the child
 				// clicked.
