@@ -124,9 +124,11 @@ public class ProgressReport
 			}
 
 			DateTime d = DateTime.Now;
-			// The file name has minute precision, so two drawings saved within the same minute
-			// share a name and the later one overwrites the earlier image and caption.
+			// The file name has minute precision; a later drawing in the same minute gets a
+			// number after it, so it does not overwrite the earlier image and caption.
 			string dates = d.ToString("yyyyMMddHHmm");
+			for (int n = 2; File.Exists(PROGRESS_DIR+DRAWING_SAVE_DIR+dates+".jpg"); n++)
+				dates = d.ToString("yyyyMMddHHmm")+"_"+n;
 			
 			try
 			{
@@ -272,9 +274,10 @@ Console.WriteLine(e);
 		/// </summary>
 		public static void Load(ProgressReport obj)
 		{
+			FileStream f = null;
 			try
 			{
-				FileStream f = File.Open(obj.PROGRESS_DIR+"student.dat", FileMode.Open);
+				f = File.Open(obj.PROGRESS_DIR+"student.dat", FileMode.Open);
 				BinaryReader br = new BinaryReader(f);
 				
 				obj.StudentName = br.ReadString();
@@ -306,6 +309,12 @@ Console.WriteLine(e);
 			{
 				Console.WriteLine(e);
 			}
+			finally
+			{
+				// A file cut short must not stay open, or later saves could not replace it.
+				if (f != null)
+					f.Close();
+			}
 		}
 
 
@@ -318,8 +327,9 @@ Console.WriteLine(e);
 				string[] filelist = Directory.GetFiles(PROGRESS_DIR+DRAWING_SAVE_DIR, "*.jpg");
 				for (int i = 0; i < filelist.Length; i++)
 				{
-					Image img = Image.FromFile(filelist[i]);
-					imgList.Images.Add(filelist[i], img);
+					// The list gets a copy, so the file is released at once.
+					using (Image img = Image.FromFile(filelist[i]))
+						imgList.Images.Add(filelist[i], new Bitmap(img));
 				}
 			}
 			catch (Exception)
@@ -330,9 +340,10 @@ Console.WriteLine(e);
 
 		public Image GetDrawing(string filename, out string caption)
 		{
+			Image img = null;
 			try
 			{
-				Image img = Image.FromFile(PROGRESS_DIR+DRAWING_SAVE_DIR+filename);
+				img = Image.FromFile(PROGRESS_DIR+DRAWING_SAVE_DIR+filename);
 
 				// Expects a name ending in .jpg; the caption comes from the .txt with the same
 				// stem, and without .jpg the substring call throws and null is returned.
@@ -340,11 +351,14 @@ Console.WriteLine(e);
 				string captionFile = filename.Substring(0,findex)+".txt";
 				StreamReader sr = File.OpenText(PROGRESS_DIR+DRAWING_SAVE_DIR+captionFile);
 				caption = sr.ReadToEnd();
+				sr.Close();
 
 				return img;
 			}
 			catch (Exception)
 			{
+				if (img != null)
+					img.Dispose();
 				caption = "";
 				return null;
 			}

@@ -16,6 +16,8 @@ namespace WallabyWay.Tests
             HashUtil.IncHashValue(progress.SightwordsCorrect, "wallaby", 2);
             Bitmap drawing = new Bitmap(40, 20);
             Assert.True(progress.SaveDrawing(drawing, "A big sun"));
+            // A second drawing in the same minute is kept beside the first.
+            Assert.True(progress.SaveDrawing(drawing, "A small moon"));
 
             App.Run(() =>
             {
@@ -29,10 +31,15 @@ namespace WallabyWay.Tests
                 Assert.Equal(rows.OrderBy(r => r, System.StringComparer.Ordinal), rows);
 
                 ListView drawings = (ListView)form.Controls["drawingsListView"];
-                ListViewItem item = drawings.Items.Cast<ListViewItem>().Last();
-                item.Selected = true;
-                Assert.NotNull(((PictureBox)form.Controls["drawingPictureBox"]).Image);
-                Assert.Equal("A big sun", form.Controls["captionLabel"].Text);
+                string[] captions = drawings.Items.Cast<ListViewItem>().Select(item =>
+                {
+                    item.Selected = true;
+                    Assert.NotNull(((PictureBox)form.Controls["drawingPictureBox"]).Image);
+                    item.Selected = false;
+                    return form.Controls["captionLabel"].Text;
+                }).ToArray();
+                Assert.Contains("A big sun", captions);
+                Assert.Contains("A small moon", captions);
                 form.Close();
             });
         }
@@ -68,6 +75,9 @@ namespace WallabyWay.Tests
             progress.LessThanWrong = 5;
             progress.EquationsPerMin = 9;
             progress.ShapesWrong["cone"] = 2;
+            // As on the first run, before the progress folder exists.
+            if (Directory.Exists("progress"))
+                Directory.Delete("progress", true);
             progress.SaveProgress();
 
             ProgressReport saved = App.Saved();
