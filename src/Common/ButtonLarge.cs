@@ -76,6 +76,10 @@ namespace WallabyWay.Common
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                labelFont.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -19,6 +19,10 @@ namespace WallabyWay.Common
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                labelFont.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -14,7 +14,7 @@ namespace WallabyWay.Common {
         private int h;
         private string label;
         private Image image;
-        private bool isVisible;
+        private bool isVisible = true;
 
         private string hint = "";
 

@@ -49,11 +49,13 @@ namespace WallabyWay.Common.Widgets
             }
             // The cursor disk is drawn over the bitmap on every paint and never stored in it. With
             // radius 6, its box is 12x12, centred on the mouse.
+            SolidBrush brush = new SolidBrush(_color);
             graphics.FillEllipse(
-                new SolidBrush(_color),
+                brush,
                 _mx - _brushRadius,
                 _my - _brushRadius,
                 _brushRadius * 2, _brushRadius * 2);
+            brush.Dispose();
         }
 
         public void SetBrushColor(Color color)
@@ -66,18 +68,23 @@ namespace WallabyWay.Common.Widgets
             // Sized to the control at this moment; later resizes do not change it.
             _bitmap = new Bitmap(this.Width, this.Height);
             System.Drawing.Graphics graphics1 = System.Drawing.Graphics.FromImage(_bitmap);
-            graphics1.FillRectangle(new SolidBrush(this.BackColor), 0, 0, this.Width, this.Height);
+            SolidBrush brush = new SolidBrush(this.BackColor);
+            graphics1.FillRectangle(brush, 0, 0, this.Width, this.Height);
+            brush.Dispose();
+            graphics1.Dispose();
         }
 
         private void PlotPoint(int x, int y)
         {
             System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(_bitmap);
             // Uses the stored mouse position, which callers set to the same point first.
+            SolidBrush brush = new SolidBrush(_color);
             graphics.FillEllipse(
-                    new SolidBrush(_color),
+                    brush,
                     _mx - _brushRadius,
                     _my - _brushRadius,
                     _brushRadius * 2, _brushRadius * 2);
+            brush.Dispose();
             graphics.Dispose();
         }
 
