@@ -58,42 +58,42 @@ namespace WallabyWay
         private void LoadGames()
         {
             // Load up all of the games in the system.
-            Game maingame = new WallabyWay.Games.MainMenuGame( this, _device );
+            Game game = new WallabyWay.Games.MainMenuGame( this, _device );
             
-            _games.Add( maingame.GetGameKey(), maingame);
+            _games.Add( game.GetGameKey(), game);
 
             // The main menu is the current game until SetCurrentGame is called.
-            _currentGameKey = maingame.GetGameKey();
+            _currentGameKey = game.GetGameKey();
 
-            maingame = new WallabyWay.Games.SightWordSprintGame( this, _device );
-            _games.Add( maingame.GetGameKey(), maingame);
+            game = new WallabyWay.Games.SightWordSprintGame( this, _device );
+            _games.Add( game.GetGameKey(), game);
 
-            maingame = new WallabyWay.Games.SightWordReviewGame( this, _device );
-            _games.Add( maingame.GetGameKey(), maingame);
+            game = new WallabyWay.Games.SightWordReviewGame( this, _device );
+            _games.Add( game.GetGameKey(), game);
 
-            maingame = new WallabyWay.Games.NumberReview( this, _device );
-            _games.Add( maingame.GetGameKey(), maingame);
+            game = new WallabyWay.Games.NumberReview( this, _device );
+            _games.Add( game.GetGameKey(), game);
 
-            maingame = new WallabyWay.Games.JoeyJumpGame(this, _device);
-            _games.Add(maingame.GetGameKey(), maingame);
+            game = new WallabyWay.Games.JoeyJumpGame(this, _device);
+            _games.Add(game.GetGameKey(), game);
 
-            maingame = new WallabyWay.Games.ShapeReview(this, _device);
-            _games.Add(maingame.GetGameKey(), maingame);
+            game = new WallabyWay.Games.ShapeReview(this, _device);
+            _games.Add(game.GetGameKey(), game);
 
-            maingame = new WallabyWay.Games.JudgingJoeyJumpGame(this, _device);
-            _games.Add(maingame.GetGameKey(), maingame);
+            game = new WallabyWay.Games.JudgingJoeyJumpGame(this, _device);
+            _games.Add(game.GetGameKey(), game);
 
-            maingame = new WallabyWay.Games.BoomerangBarrageGame(this, _device);
-            _games.Add(maingame.GetGameKey(), maingame);
+            game = new WallabyWay.Games.BoomerangBarrageGame(this, _device);
+            _games.Add(game.GetGameKey(), game);
 
-            maingame = new WallabyWay.Games.KoalaCanvasGame(this, _device);
-            _games.Add(maingame.GetGameKey(), maingame);
+            game = new WallabyWay.Games.KoalaCanvasGame(this, _device);
+            _games.Add(game.GetGameKey(), game);
 
-            maingame = new WallabyWay.Games.WheresJoeyGame(this, _device);
-            _games.Add(maingame.GetGameKey(), maingame);
+            game = new WallabyWay.Games.WheresJoeyGame(this, _device);
+            _games.Add(game.GetGameKey(), game);
 
-            maingame = new WallabyWay.Games.OutbackShapeSorterGame(this, _device);
-            _games.Add(maingame.GetGameKey(), maingame);
+            game = new WallabyWay.Games.OutbackShapeSorterGame(this, _device);
+            _games.Add(game.GetGameKey(), game);
 
 
         }
