@@ -23,7 +23,7 @@ namespace WallabyWay.Games
 		private ButtonLarge saveButton = null;
 		private PaintCanvas paintCanvas = null;
 		private TextBox captionBox = null;
-		private Panel paletteRed;
+		private Panel paletteSwatch;
 
 		public KoalaCanvasGame(GameEngine engine, MainForm device) : base(engine, device)
 		{
@@ -112,191 +112,191 @@ namespace WallabyWay.Games
 			sayButton.Click += new EventHandler(this.sayButton_Click);
 
 			// Red
-			paletteRed = new Panel();
+			paletteSwatch = new Panel();
 			// Swatches are 50x30 in two touching columns at x=50 and x=100, stepping 30 down from
 			// y=40. The tenth row starts at y=310 and ends at 340, level with the canvas bottom
 			// (40+300). The right column ends at x=150, 10 px left of the canvas.
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(50, 40);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.Red;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(50, 40);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.Red;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
 			// The same field is reassigned for every swatch, so after LoadHUD it holds only the
 			// last one (Navy). Each earlier panel stays reachable through the main window's
 			// Controls and its Click handler.
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(100, 40);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.Blue;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(100, 40);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.Blue;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(50, 70);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.Yellow;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(50, 70);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.Yellow;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(100, 70);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.Green;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(100, 70);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.Green;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(50, 100);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.Magenta;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(50, 100);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.Magenta;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(100, 100);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.Brown;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(100, 100);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.Brown;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(50, 130);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.Black;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(50, 130);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.Black;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(100, 130);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.BurlyWood;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(100, 130);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.BurlyWood;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(50, 160);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.Orange;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(50, 160);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.Orange;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(100, 160);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.Pink;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(100, 160);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.Pink;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(50, 190);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.SkyBlue;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(50, 190);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.SkyBlue;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(100, 190);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.Silver;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(100, 190);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.Silver;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(50, 220);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.LawnGreen;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(50, 220);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.LawnGreen;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(100, 220);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.LightBlue;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(100, 220);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.LightBlue;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(50, 250);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.IndianRed;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(50, 250);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.IndianRed;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(100, 250);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.Gold;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(100, 250);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.Gold;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(50, 280);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.DarkSlateGray;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(50, 280);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.DarkSlateGray;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(100, 280);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.DarkSeaGreen;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(100, 280);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.DarkSeaGreen;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(50, 310);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.Aqua;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(50, 310);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.Aqua;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 
-			paletteRed = new Panel();
-			paletteRed.Size = new Size(50, 30);
-			paletteRed.Location = new Point(100, 310);
-			paletteRed.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			paletteRed.BackColor = Color.Navy;
-			paletteRed.BackgroundImage = Resource1.palette;
-			paletteRed.Click += new EventHandler(this.paletteRed_Click);
-			this._engine.GetMainWindow().Controls.Add(paletteRed);
+			paletteSwatch = new Panel();
+			paletteSwatch.Size = new Size(50, 30);
+			paletteSwatch.Location = new Point(100, 310);
+			paletteSwatch.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			paletteSwatch.BackColor = Color.Navy;
+			paletteSwatch.BackgroundImage = Resource1.palette;
+			paletteSwatch.Click += new EventHandler(this.paletteSwatch_Click);
+			this._engine.GetMainWindow().Controls.Add(paletteSwatch);
 		}
 
 		/// <summary>
@@ -313,7 +313,7 @@ namespace WallabyWay.Games
 		/// the clicked panel's BackColor, so changing a swatch's BackColor changes the colour it
 		/// paints.
 		/// </summary>
-		private void paletteRed_Click(object sender, System.EventArgs e)
+		private void paletteSwatch_Click(object sender, System.EventArgs e)
 		{
 			Panel colorPanel = (Panel) sender;
 
