@@ -52,8 +52,8 @@ namespace WallabyWay.Tests
             IDictionary sprites = (IDictionary)App.Field(game, "_sprites");
             Assert.Equal(red, App.Run(() => sprites.Keys.Cast<string>().Count(k => k.StartsWith("3red"))));
             Assert.Equal(blue, App.Run(() => sprites.Keys.Cast<string>().Count(k => k.StartsWith("4blue"))));
-            System.Windows.Forms.TextBox redBox = (System.Windows.Forms.TextBox)App.Field(game, "redKangaCount");
-            System.Windows.Forms.TextBox blueBox = (System.Windows.Forms.TextBox)App.Field(game, "blueKangaCount");
+            System.Windows.Forms.TextBox redBox = (System.Windows.Forms.TextBox)App.Field(game, "redBalloonCount");
+            System.Windows.Forms.TextBox blueBox = (System.Windows.Forms.TextBox)App.Field(game, "blueBalloonCount");
             System.Windows.Forms.TextBox sumBox = (System.Windows.Forms.TextBox)App.Field(game, "sumCount");
             ButtonLarge rightButton = (ButtonLarge)App.Field(game, "rightButton");
             ButtonLarge wrongButton = (ButtonLarge)App.Field(game, "wrongButton");

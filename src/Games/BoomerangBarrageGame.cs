@@ -22,8 +22,8 @@ namespace WallabyWay.Games
 		private ButtonLarge startButton;
 		private ButtonLarge plusButton;
 		private ButtonLarge equalButton;
-		private TextBox redKangaCount;
-		private TextBox blueKangaCount;
+		private TextBox redBalloonCount;
+		private TextBox blueBalloonCount;
 		private TextBox sumCount;
 		
 		int _boomerangStartX = 100;
@@ -187,27 +187,27 @@ namespace WallabyWay.Games
 			doneButton.SetHint();
 			doneButton.Click += new System.EventHandler(doneButton_Click);
 
-			redKangaCount = new System.Windows.Forms.TextBox();
-			redKangaCount.BackColor = Color.Red;
-			redKangaCount.ForeColor = Color.White;
-			redKangaCount.Size = new System.Drawing.Size( 100, 80 );
-			redKangaCount.Location = new Point(100,380);
-			redKangaCount.Font = new System.Drawing.Font("Arial", 36, FontStyle.Regular);
-			redKangaCount.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			redKangaCount.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-			redKangaCount.Click +=new EventHandler(redKangaCount_Click);
-			_engine.GetMainWindow().Controls.Add(redKangaCount);
+			redBalloonCount = new System.Windows.Forms.TextBox();
+			redBalloonCount.BackColor = Color.Red;
+			redBalloonCount.ForeColor = Color.White;
+			redBalloonCount.Size = new System.Drawing.Size( 100, 80 );
+			redBalloonCount.Location = new Point(100,380);
+			redBalloonCount.Font = new System.Drawing.Font("Arial", 36, FontStyle.Regular);
+			redBalloonCount.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			redBalloonCount.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+			redBalloonCount.Click +=new EventHandler(redBalloonCount_Click);
+			_engine.GetMainWindow().Controls.Add(redBalloonCount);
 
-			blueKangaCount = new System.Windows.Forms.TextBox();
-			blueKangaCount.BackColor = Color.DarkBlue;
-			blueKangaCount.ForeColor = Color.White;
-			blueKangaCount.Size = new System.Drawing.Size( 100, 80 );
-			blueKangaCount.Location = new Point(300,380);
-			blueKangaCount.Font = new System.Drawing.Font("Arial", 36, FontStyle.Regular);
-			blueKangaCount.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			blueKangaCount.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-			blueKangaCount.Click +=new EventHandler(blueKangaCount_Click);
-			_engine.GetMainWindow().Controls.Add(blueKangaCount);
+			blueBalloonCount = new System.Windows.Forms.TextBox();
+			blueBalloonCount.BackColor = Color.DarkBlue;
+			blueBalloonCount.ForeColor = Color.White;
+			blueBalloonCount.Size = new System.Drawing.Size( 100, 80 );
+			blueBalloonCount.Location = new Point(300,380);
+			blueBalloonCount.Font = new System.Drawing.Font("Arial", 36, FontStyle.Regular);
+			blueBalloonCount.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			blueBalloonCount.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+			blueBalloonCount.Click +=new EventHandler(blueBalloonCount_Click);
+			_engine.GetMainWindow().Controls.Add(blueBalloonCount);
 
 			sumCount = new System.Windows.Forms.TextBox();
 			sumCount.BackColor = Color.White;
@@ -235,16 +235,16 @@ namespace WallabyWay.Games
 			startButton.Click += new System.EventHandler(startButton_Click);
 			
 			sumCount.Visible = false;
-			redKangaCount.Visible = false;
-			blueKangaCount.Visible = false;
+			redBalloonCount.Visible = false;
+			blueBalloonCount.Visible = false;
 
-			redKangaCount.MouseEnter +=new EventHandler(redKangaCount_MouseEnter);
+			redBalloonCount.MouseEnter +=new EventHandler(countBox_MouseEnter);
 			// All three boxes share this handler; it focuses whichever box sent the event, so
 			// typing works on hover.
-			blueKangaCount.MouseEnter +=new EventHandler(redKangaCount_MouseEnter);
-			sumCount.MouseEnter +=new EventHandler(redKangaCount_MouseEnter);
+			blueBalloonCount.MouseEnter +=new EventHandler(countBox_MouseEnter);
+			sumCount.MouseEnter +=new EventHandler(countBox_MouseEnter);
 		} 		
-		private void redKangaCount_MouseEnter(object sender, EventArgs e)
+		private void countBox_MouseEnter(object sender, EventArgs e)
 		{
 			((TextBox)sender).Focus();
 		}
@@ -254,14 +254,14 @@ namespace WallabyWay.Games
 			sumCount.Text = "";
 		}
 
-		private void blueKangaCount_Click(object sender, EventArgs e)
+		private void blueBalloonCount_Click(object sender, EventArgs e)
 		{
-			blueKangaCount.Text = "";
+			blueBalloonCount.Text = "";
 		}
 
-		private void redKangaCount_Click(object sender, EventArgs e)
+		private void redBalloonCount_Click(object sender, EventArgs e)
 		{
-			redKangaCount.Text = "";
+			redBalloonCount.Text = "";
 		}
 
 
@@ -275,8 +275,8 @@ namespace WallabyWay.Games
 			throwButton.SetLocation(630, 380);
 
 			sumCount.Visible = true;
-			redKangaCount.Visible = true;
-			blueKangaCount.Visible = true;
+			redBalloonCount.Visible = true;
+			blueBalloonCount.Visible = true;
 		}
 
 
@@ -355,10 +355,10 @@ namespace WallabyWay.Games
 
 			// The checks run in order red, blue, sum, and only the first problem is reported. Only
 			// a wrong sum counts as incorrect; miscounts and non-numbers are not scored.
-			if( !int.TryParse(redKangaCount.Text, out numRed) )
+			if( !int.TryParse(redBalloonCount.Text, out numRed) )
 			{
 					SpeechUtil.GetInstance().Say("You did not type a number in the red block. Retype in the number of red balloons.");
-					redKangaCount.Text = "";
+					redBalloonCount.Text = "";
 			}
 			else if( numRed != _numRed )
 			{
@@ -367,10 +367,10 @@ namespace WallabyWay.Games
 			else
 			{
 				int numBlue;
-				if( !int.TryParse(blueKangaCount.Text, out numBlue) )
+				if( !int.TryParse(blueBalloonCount.Text, out numBlue) )
 				{
 					SpeechUtil.GetInstance().Say("You did not type a number in the blue block. Retype in the number of blue balloons.");
-					blueKangaCount.Text = "";
+					blueBalloonCount.Text = "";
 				}
 				else if( numBlue != _numBlue )
 				{
@@ -423,8 +423,8 @@ namespace WallabyWay.Games
 			((MOBSprite)_sprites["4boomerang"]).SetPosition(_boomerangX, (int) _boomerangY);
 			SpeechUtil.GetInstance().Say("Get ready for the next round.");
 			sumCount.Text = "";
-			blueKangaCount.Text = "";
-			redKangaCount.Text = "";
+			blueBalloonCount.Text = "";
+			redBalloonCount.Text = "";
 			// A round is scored correct only once the throw has finished, not when the answer is
 			// accepted.
 			_correct ++;
