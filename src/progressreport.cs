@@ -259,8 +259,8 @@ Console.WriteLine(e);
 		/// </summary>
 		private void ReadHashtable(BinaryReader br, Hashtable ht)
 		{
-			int num = br.ReadInt32();
-			for (int i = 0; i < num; i++)
+			int count = br.ReadInt32();
+			for (int i = 0; i < count; i++)
 			{
 				string key = br.ReadString();
 				int num2 = br.ReadInt32();

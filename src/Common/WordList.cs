@@ -123,11 +123,11 @@ namespace WallabyWay.Common
         /// </summary>
         public string GetVoiceWord(string word)
         {
-            int voice = _words.IndexOf(word);
-            if ( voice < 0 )
+            int index = _words.IndexOf(word);
+            if ( index < 0 )
                 return "";
             else
-                return (string)_wordsVoice[voice];
+                return (string)_wordsVoice[index];
         }
     }
 }

@@ -437,10 +437,10 @@ namespace WallabyWay.Games
 			rightButton.SetText( "" + _correct );
 			wrongButton.SetText( "" + _incorrect );
 		
-			// The value is in minutes despite the name. Just after the start it is tiny, so the
-			// division can give a huge rate; the 200 cap below sets that to 0.
-			double seconds = ((TimeSpan)DateTime.Now.Subtract(_startTime)).TotalMinutes;
-			int wpm = (int)Math.Round(_correct/(float)seconds);
+			// Just after the start the minutes are few, so the division can give a huge rate; the
+			// 200 cap below sets that to 0.
+			double minutes = ((TimeSpan)DateTime.Now.Subtract(_startTime)).TotalMinutes;
+			int wpm = (int)Math.Round(_correct/(float)minutes);
 
 			// Out-of-range rates and rates that round to zero are both shown as "<1 per min".
 			if( wpm < 0 || wpm > 200 )

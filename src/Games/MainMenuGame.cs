@@ -146,9 +146,9 @@ namespace WallabyWay.Games
                    "is Dots Low, which can have apparent quantities of 1-5.  If students cannot or are inconsistent with responding to apparent quantities of 1-5, " +
                    "then they should start in Boomerang Barrage.";
 
-            ButtonLarge jjjj = hud.AddButtonLarge(cId++, "Judging Joey Jump", 20, top, 250, 30);
-            jjjj.SetHint(hint);
-            jjjj.Click += new EventHandler(judgingjjbutton_Click);
+            ButtonLarge judgingjj = hud.AddButtonLarge(cId++, "Judging Joey Jump", 20, top, 250, 30);
+            judgingjj.SetHint(hint);
+            judgingjj.Click += new EventHandler(judgingjjbutton_Click);
 
             top += 35;
 

@@ -190,25 +190,25 @@ namespace WallabyWay.Games
 			ProgressReport.GetInstance().SaveProgress();
 
 			// place is one more than the number of racers already finished
-			int whoWon = 1;
+			int place = 1;
 			if (!_redMoving)
-				whoWon++;
+				place++;
 			if (!_blueMoving)
-				whoWon++;
+				place++;
 			if (!_yellowMoving)
-				whoWon++;
+				place++;
 
-			if (whoWon == 1)
+			if (place == 1)
 			{
 				SpeechUtil.GetInstance().Say("You Win! First place! Great Job!");
 				ShowFirstPlace();
 			}
-			else if (whoWon == 2)
+			else if (place == 2)
 			{
 				SpeechUtil.GetInstance().Say("Second place! Good Job!");
 				ShowSecondPlace();
 			}
-			else if (whoWon == 3)
+			else if (place == 3)
 			{
 				SpeechUtil.GetInstance().Say("Third place! Nice finish!");
 				ShowThirdPlace();
@@ -257,29 +257,29 @@ namespace WallabyWay.Games
 
 		public override void LoadHUD(MainForm hud)
 		{
-			int num = 1;
-			word1Label = hud.AddStatic(num++, "Press 'A'", 125, 380, 100, 25);
-			word2Label = hud.AddStatic(num++, "Press 'L'", 550, 380, 100, 25);
-			sayAgainLabel = hud.AddStatic(num++, "Press 'Space'", 350, 550, 100, 25);
+			int id = 1;
+			word1Label = hud.AddStatic(id++, "Press 'A'", 125, 380, 100, 25);
+			word2Label = hud.AddStatic(id++, "Press 'L'", 550, 380, 100, 25);
+			sayAgainLabel = hud.AddStatic(id++, "Press 'Space'", 350, 550, 100, 25);
 
 
-			word1Button = hud.AddButtonLarge(num++, "Word 1", 125, 400, 250, 80);
-			word2Button = hud.AddButtonLarge(num++, "Word 2", 425, 400, 250, 80);
-			sayAgainButton = hud.AddButtonLarge(num++, "Say Again", 275, 500, 250, 40);
+			word1Button = hud.AddButtonLarge(id++, "Word 1", 125, 400, 250, 80);
+			word2Button = hud.AddButtonLarge(id++, "Word 2", 425, 400, 250, 80);
+			sayAgainButton = hud.AddButtonLarge(id++, "Say Again", 275, 500, 250, 40);
 
-			startButton = hud.AddButtonLarge(num++, "Start Race", 275, 180, 300, 120);
+			startButton = hud.AddButtonLarge(id++, "Start Race", 275, 180, 300, 120);
 			startButton.SetHint();
-			helpButton = hud.AddButtonLarge(num++, "How to Play", 575, 420, 170, 50);
+			helpButton = hud.AddButtonLarge(id++, "How to Play", 575, 420, 170, 50);
 			helpButton.SetHint();
 			helpButton.Click += new EventHandler(helpButton_Click);
 
-			rightButton = hud.AddButtonLarge(num++, "", 600, 25, 75,25);
+			rightButton = hud.AddButtonLarge(id++, "", 600, 25, 75,25);
 			rightButton.Click += new EventHandler(rightButton_Click);
-			wrongButton = hud.AddButtonLarge(num++, "", 675, 25, 75,25);
+			wrongButton = hud.AddButtonLarge(id++, "", 675, 25, 75,25);
 			wrongButton.Click += new EventHandler(wrongButton_Click);
-			wpmButton = hud.AddButtonLarge(num++, "", 600, 50, 150, 25);
+			wpmButton = hud.AddButtonLarge(id++, "", 600, 50, 150, 25);
 			wpmButton.Click += new EventHandler(wpmButton_Click);
-			doneButton = hud.AddButtonLarge(num++, "Done", 575, 490, 170, 50);
+			doneButton = hud.AddButtonLarge(id++, "Done", 575, 490, 170, 50);
 			doneButton.SetHint();
 
 			hud.AddStatic(11, "Correct", 600, 10, 75, 10);

@@ -426,14 +426,14 @@ namespace WallabyWay.Games
 		}
 
 		private void AssessResults() {
-			String s = "";
+			String picked = "";
 
 			if(_raiseCup == 1)
-				s = _shape1;
+				picked = _shape1;
 			else if(_raiseCup == 2)
-				s = _shape2;
+				picked = _shape2;
 			else if(_raiseCup == 3)
-				s = _shape3;
+				picked = _shape3;
 
 			// _raiseCup is 1-based while _winningCupPosition is 0-based, hence the "- 1".
 			if(_winningCupPosition == _raiseCup - 1) {
@@ -453,7 +453,7 @@ namespace WallabyWay.Games
 
 				ProgressReport.GetInstance().SaveProgress();
 
-				WallabyWay.Common.SpeechUtil.GetInstance().SayPurge("Great Job! You picked the " + s + ". Get ready for the next round.");
+				WallabyWay.Common.SpeechUtil.GetInstance().SayPurge("Great Job! You picked the " + picked + ". Get ready for the next round.");
 
 				// Only a correct answer starts a new round. After a wrong answer _cupDropping is
 				// already true, so the raised cup falls back to _cupTargetY over the same cups and
@@ -466,7 +466,7 @@ namespace WallabyWay.Games
 				ProgressReport.GetInstance().ShapesCorrectOnLevel -= 1;
 				HashUtil.IncHashValue(ProgressReport.GetInstance().ShapesWrong, _winningShape, 1);
 
-				WallabyWay.Common.SpeechUtil.GetInstance().SayPurge("Sorry, you picked the " + s + ". Joey is hiding under the " + _winningShape);
+				WallabyWay.Common.SpeechUtil.GetInstance().SayPurge("Sorry, you picked the " + picked + ". Joey is hiding under the " + _winningShape);
 			}
 
 			UpdateStats();

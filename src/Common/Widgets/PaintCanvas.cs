@@ -67,11 +67,11 @@ namespace WallabyWay.Common.Widgets
         {
             // Sized to the control at this moment; later resizes do not change it.
             _bitmap = new Bitmap(this.Width, this.Height);
-            System.Drawing.Graphics graphics1 = System.Drawing.Graphics.FromImage(_bitmap);
+            System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(_bitmap);
             SolidBrush brush = new SolidBrush(this.BackColor);
-            graphics1.FillRectangle(brush, 0, 0, this.Width, this.Height);
+            graphics.FillRectangle(brush, 0, 0, this.Width, this.Height);
             brush.Dispose();
-            graphics1.Dispose();
+            graphics.Dispose();
         }
 
         private void PlotPoint(int x, int y)
