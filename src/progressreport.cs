@@ -4,7 +4,6 @@ using System.IO;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Drawing;
-using System.Text;
 
 namespace WallabyWay
 {
@@ -162,28 +161,24 @@ Console.WriteLine(e);
 			_progressHashtable["Numbers - # Less Than Incorrect"] = ""+LessThanWrong;
 
 			Hashtable scorrect = ProgressReport.GetInstance().SightwordsCorrect;
-			StringBuilder buf = new StringBuilder();
 			foreach (string key in scorrect.Keys)
 			{
 				_progressHashtable["Sightwords Correct - "+key] = ""+scorrect[key];
 			}
 
 			Hashtable swrong = ProgressReport.GetInstance().SightwordsWrong;
-			buf = new StringBuilder();
 			foreach (string key in swrong.Keys)
 			{
 				_progressHashtable["Sightwords Wrong - "+key] = ""+swrong[key];
 			}
 
 			Hashtable shcorrect = ProgressReport.GetInstance().ShapesCorrect;
-			buf = new StringBuilder();
 			foreach (string key in shcorrect.Keys)
 			{
 				_progressHashtable["Shapes Correct - "+key] = ""+shcorrect[key];
 			}
 
 			Hashtable shwrong = ProgressReport.GetInstance().ShapesWrong;
-			buf = new StringBuilder();
 			foreach (string key in shwrong.Keys)
 			{
 				_progressHashtable["Shapes Wrong - "+key] = ""+shwrong[key];
@@ -263,8 +258,7 @@ Console.WriteLine(e);
 			for (int i = 0; i < count; i++)
 			{
 				string key = br.ReadString();
-				int num2 = br.ReadInt32();
-				ht[key] = num2;
+				ht[key] = br.ReadInt32();
 			}
 		}
 

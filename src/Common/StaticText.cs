@@ -32,14 +32,12 @@ namespace WallabyWay.Common
         }
 
         /// <summary>
-        /// Measures the label and works out a centred offset; the text is drawn at the left edge
-        /// and only the vertical offset is used.
+        /// Measures the label to centre it vertically; the text is drawn at the left edge.
         /// </summary>
         private void StaticText_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {            
             Graphics g = e.Graphics;
             SizeF textSize = g.MeasureString(Label, labelFont);
-            int tmpX = this.Width / 2 - (int)(textSize.Width/2.0f);
             int tmpY = this.Height / 2 - (int)(textSize.Height/2.0f);
             g.DrawString(Label, labelFont, Brushes.White, 0, tmpY);            
         }

@@ -44,9 +44,7 @@ namespace WallabyWay.Games
 		/// </summary>
 		public override void ProcessKeyEvent(KeyEventArgs e)
 		{
-			Keys keyPress = e.KeyCode;
-
-			switch (keyPress)
+			switch (e.KeyCode)
 			{
 			    default:
 					break;

@@ -68,7 +68,7 @@ namespace WallabyWay.Games
             // and 105, and the Shapes heading at 140; Koala Canvas ends up at 440.
             int top = 5;
 
-            StaticText sw = hud.AddStatic(cId++, "Sight Words", 20, top, 250, 30);
+            hud.AddStatic(cId++, "Sight Words", 20, top, 250, 30);
             top += 30;
 
             // This hint is shown on the Sight Word Review button; the literal is split only to
@@ -98,7 +98,7 @@ namespace WallabyWay.Games
 
             top += 35;
 
-            StaticText sor = hud.AddStatic(cId++, "Shapes", 20, top, 250, 30);
+            hud.AddStatic(cId++, "Shapes", 20, top, 250, 30);
             top += 30;
 
             hint = "Shape Review gives students a pre, mid, and post assessment of their shape sorting recognition.  Assessments, such as pre, will help educators " +
@@ -128,7 +128,7 @@ namespace WallabyWay.Games
 
             top += 35;
 
-            StaticText math = hud.AddStatic(cId++, "Math", 20, top, 250, 30);
+            hud.AddStatic(cId++, "Math", 20, top, 250, 30);
             top += 30;
 
             hint = "Number Review will first test students to see which numbers they know, which will help teachers know where to start a student in number sorting. " +
@@ -162,7 +162,7 @@ namespace WallabyWay.Games
 
             top += 35;
 
-            StaticText comp = hud.AddStatic(cId++, "Composition", 20, top, 250, 30);
+            hud.AddStatic(cId++, "Composition", 20, top, 250, 30);
             top += 30;
 
             hint = "When students enter Koala Canvas, the default instructional design of the game will start the student with a preplanned template.  " +

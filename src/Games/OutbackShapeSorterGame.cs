@@ -189,7 +189,6 @@ namespace WallabyWay.Games
         
         public override void ProcessKeyEvent(System.Windows.Forms.KeyEventArgs e)
         {
-            Keys keyDown = e.KeyCode;
         }
                 
         /// <summary>

@@ -127,7 +127,6 @@ namespace WallabyWay.Games
                 
         public override void ProcessKeyEvent(System.Windows.Forms.KeyEventArgs e)
         {
-            Keys keyDown = e.KeyCode;
         }
                 
         public override void FrameMove(float elapsedTime)

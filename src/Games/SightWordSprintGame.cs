@@ -112,7 +112,6 @@ namespace WallabyWay.Games
 
 		public override void ProcessKeyEvent(KeyEventArgs e)
 		{
-			MOBSprite m = (MOBSprite)_sprites["2kanga1"];
 			switch (e.KeyCode)
 			{
 				case Keys.A:

@@ -213,7 +213,6 @@ namespace WallabyWay.Games
 		}
 
 		public override void ProcessKeyEvent(System.Windows.Forms.KeyEventArgs e) {
-			Keys key = e.KeyCode;
 		}
 
 		public override void FrameMove(float elapsedTime) {
