@@ -85,7 +85,7 @@ namespace WallabyWay.Games
 			{
 				// The boomerang spin frame advances at most once every 50 ms, separately from its
 				// motion, which advances one pixel every frame.
-				if( ((TimeSpan)DateTime.Now.Subtract(_lastDraw)).TotalMilliseconds > 50 )
+				if( DateTime.Now.Subtract(_lastDraw).TotalMilliseconds > 50 )
 				{
 					_lastDraw = DateTime.Now;
 					_frame = (_frame + 1) % _maxFrames;
@@ -117,7 +117,7 @@ namespace WallabyWay.Games
 						((MOBSprite)_sprites["3red" + i]).SetPosition(85+70*i+((10-_numRed)/2)*70,95);
 					}
 				}
-				((MOBSprite)_sprites["4boomerang"]).SetPosition(_boomerangX, (int) _boomerangY);
+				((MOBSprite)_sprites["4boomerang"]).SetPosition(_boomerangX, _boomerangY);
 
 				// Reaching the right side ends the round, and EndThrow starts the next one.
 				if( _boomerangX > _throwEndX )
@@ -420,7 +420,7 @@ namespace WallabyWay.Games
 			_boomerangY = -1000;
 			_frame = 0;
 			_inThrow = false;
-			((MOBSprite)_sprites["4boomerang"]).SetPosition(_boomerangX, (int) _boomerangY);
+			((MOBSprite)_sprites["4boomerang"]).SetPosition(_boomerangX, _boomerangY);
 			SpeechUtil.GetInstance().Say("Get ready for the next round.");
 			sumCount.Text = "";
 			blueBalloonCount.Text = "";
@@ -439,7 +439,7 @@ namespace WallabyWay.Games
 		
 			// Just after the start the minutes are few, so the division can give a huge rate; the
 			// 200 cap below sets that to 0.
-			double minutes = ((TimeSpan)DateTime.Now.Subtract(_startTime)).TotalMinutes;
+			double minutes = DateTime.Now.Subtract(_startTime).TotalMinutes;
 			int wpm = (int)Math.Round(_correct/(float)minutes);
 
 			// Out-of-range rates and rates that round to zero are both shown as "<1 per min".
