@@ -93,9 +93,9 @@ namespace WallabyWay.Games
 				}
 				_boomerangX = _boomerangX + _dX;
 
-				// Same half-sine arc as a jump: the curve starts at X 100 and ends at _throwEndX,
-				// peaking 200 pixels above _boomerangStartY. The 100 matches _boomerangStartX.
-				double rads = Math.PI * ((_boomerangX - 100)/(double)(_throwEndX - 100));
+				// Same half-sine arc as a jump: the curve starts at _boomerangStartX and ends at
+				// _throwEndX, peaking 200 pixels above _boomerangStartY.
+				double rads = Math.PI * ((_boomerangX - _boomerangStartX)/(double)(_throwEndX - _boomerangStartX));
 				_boomerangY = (int) (_boomerangStartY - 200 * Math.Sin( rads ));
 
 				// At the top of the arc every balloon is replaced with its exploding texture under
@@ -107,14 +107,14 @@ namespace WallabyWay.Games
 					{
 						((MOBSprite)_sprites["4blue" + i]).SetPosition(-1000,-1000);
 						AddMOBSprite("4blue" + i , "blueballoonexplode", 54, 150 );
-						((MOBSprite)_sprites["4blue" + i]).SetPosition(65+70*i+((10-_numBlue)/2)*70,195);
+						((MOBSprite)_sprites["4blue" + i]).SetPosition(65+70*i+((_maxNum-_numBlue)/2)*70,195);
 					}
 
 					for(int i = 0; i < _numRed; ++i)
 					{
 						((MOBSprite)_sprites["3red" + i]).SetPosition(-1000,-1000);
 						AddMOBSprite("3red" + i , "redballoonexplode", 54, 150 );
-						((MOBSprite)_sprites["3red" + i]).SetPosition(85+70*i+((10-_numRed)/2)*70,95);
+						((MOBSprite)_sprites["3red" + i]).SetPosition(85+70*i+((_maxNum-_numRed)/2)*70,95);
 					}
 				}
 				((MOBSprite)_sprites["4boomerang"]).SetPosition(_boomerangX, _boomerangY);
@@ -338,13 +338,13 @@ namespace WallabyWay.Games
 			for(int i = 0; i < _numBlue; ++i)
 			{
 				AddMOBSprite("4blue" + i , "blueballoon", 54, 150 );
-				((MOBSprite)_sprites["4blue" + i]).SetPosition(65+70*i+((10-_numBlue)/2)*70,200);
+				((MOBSprite)_sprites["4blue" + i]).SetPosition(65+70*i+((_maxNum-_numBlue)/2)*70,200);
 			}
 			
 			for(int i = 0; i < _numRed; ++i)
 			{
 				AddMOBSprite("3red" + i , "redballoon", 54, 150 );
-				((MOBSprite)_sprites["3red" + i]).SetPosition(85+70*i+((10-_numRed)/2)*70,100);
+				((MOBSprite)_sprites["3red" + i]).SetPosition(85+70*i+((_maxNum-_numRed)/2)*70,100);
 			}
 
 		}
@@ -457,7 +457,7 @@ namespace WallabyWay.Games
 			// update, up to 10, which keeps the balloon layout within its 10 slots.
 			if( wpm > 2 )
 			{
-				if( ProgressReport.GetInstance().AdditionMax < 10 )
+				if( ProgressReport.GetInstance().AdditionMax < _maxNum )
 					ProgressReport.GetInstance().AdditionMax += 1;
 			}
 

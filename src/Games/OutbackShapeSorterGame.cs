@@ -65,10 +65,10 @@ namespace WallabyWay.Games
         private bool _walkingOff = false;
 
         /// <summary>
-        /// 32767 equals Int16.MaxValue, which ResetGame and SetupBoard treat as "no record yet", so
-        /// the record label stays hidden until a game has been finished once.
+        /// Int16.MaxValue is what ResetGame and SetupBoard treat as "no record yet", so the record
+        /// label stays hidden until a game has been finished once.
         /// </summary>
-        private int _recordTime = 32767;
+        private int _recordTime = Int16.MaxValue;
         
 
         internal static string[] _shapes1 = 
@@ -174,7 +174,7 @@ namespace WallabyWay.Games
         {
             timerButton.SetVisible(true);
             wordLabel.SetVisible(true);
-            // Shown only after at least one finished game has replaced the 32767 sentinel.
+            // Shown only after at least one finished game has replaced the Int16.MaxValue sentinel.
             if(_recordTime < Int16.MaxValue)
                 recordLabel.SetVisible(true);
 

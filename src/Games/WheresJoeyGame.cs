@@ -170,7 +170,7 @@ namespace WallabyWay.Games
 			// The cups sit at x = 150, 350 and 550. For example, position 2 places Joey at 150 +
 			// 200 * 2 = 550, under cup 3.
 			_winningCupPosition = rnd.Next(3);
-			_kanga1X = 150 + 200 * _winningCupPosition;
+			_kanga1X = _cup1X + 200 * _winningCupPosition;
 
 			((MOBSprite) _sprites["2kanga1"]).SetPosition(_kanga1X, _kanga1Y);
 
