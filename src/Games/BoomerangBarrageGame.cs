@@ -464,6 +464,6 @@ namespace WallabyWay.Games
 			// Progress is saved on every stats update, including wrong answers.
 			ProgressReport.GetInstance().SaveProgress();
 		}
+		#endregion Game methods
 	}
 }
-#endregion Game methods
