@@ -9,7 +9,7 @@ namespace WallabyWay
 {
 	/// <summary>
 	/// Holds the single progress record for the student, kept in memory and mirrored to
-	/// progress\student.dat, plus the saved drawings folder under it.
+	/// progress/student.dat, plus the saved drawings folder under it.
 	/// </summary>
 	[Serializable]
 public class ProgressReport
@@ -105,7 +105,7 @@ public class ProgressReport
 		}
 
 		/// <summary>
-		/// Creates progress\ and then progress\drawings\ in that order, since the inner folder's
+		/// Creates progress/ and then progress/drawings/ in that order, since the inner folder's
 		/// path depends on the outer one.
 		/// </summary>
 		public bool SaveDrawing(Bitmap drawing, string caption)
