@@ -34,6 +34,8 @@ namespace WallabyWay
         {
             // Only the form's controls are cleared; both index tables keep their entries.
             this.Controls.Clear();
+            // The form takes the focus back from the removed control, so its KeyDown still sees keys.
+            this.Focus();
         }
 
         public Common.ButtonLarge AddButtonLarge(int buttonIdx, string label, int x, int y, int w, int h)
